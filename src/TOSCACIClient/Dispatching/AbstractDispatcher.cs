@@ -116,7 +116,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
                 try
                 {
                     Directory.CreateDirectory(fileInfo.Directory.ToString());
-                    if (!TOSCACIExecution.Utils.Util.HasWriteAccessToFolder(fileInfo.Directory.Name))
+                    if (!TOSCACIExecution.Utils.Util.HasWriteAccessToFolder(fileInfo.Directory.FullName))
                     {
                         Logger.Error(MethodInfo.GetCurrentMethod().DeclaringType, "Write-Access for Resultfile to path >" + fileInfo.Directory.Name + "< denied!");
                         Logger.Info(MethodInfo.GetCurrentMethod().DeclaringType, "Setting resultfilepath to default value >" + DefaultPath + "< .");

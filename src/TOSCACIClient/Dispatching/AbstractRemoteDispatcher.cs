@@ -2,10 +2,13 @@ using System;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Xml;
+using System.Xml.Serialization;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Encryption;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Logging;
 using TOSCAContinuousIntegration.TOSCACIClient.Properties;
 using TOSCAContinuousIntegration.TOSCACIClient.Utils;
+using TOSCAContinuousIntegration.TOSCACIExecution.TestConfiguration;
 using TOSCAContinuousIntegration.TOSCACIExecution.Utils;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Extensions;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Utils;
@@ -70,6 +73,17 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
             passwordHash = HashingHandler.Hash(password, Settings.Default.HashingAlgorithm);
 
             return true;
+        }
+
+        /// <summary>
+        /// Reads the test configuration document, whatever the case of its names, into the typed configuration.
+        /// </summary>
+        protected static T CreateTypedTestConfiguration<T>(XmlDocument xmlDocument) where T : AbstractCITestConfigurationRootNode
+        {
+            using (var reader = new XmlNodeReader(xmlDocument.NormalizeCase()))
+            {
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            }
         }
 
         internal static void InitBinding(ServiceEndpoint endpoint, EndpointAddress address)

@@ -1,0 +1,11 @@
+using System;
+
+namespace TOSCAContinuousIntegration.TOSCACIExecution.Exceptions
+{
+    public class CIException : Exception
+    {
+        public CIException(string message) : base(message)
+        {
+        }
+    }
+}
