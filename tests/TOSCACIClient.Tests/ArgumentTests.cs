@@ -29,7 +29,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Tests
         }
 
         [Fact]
-        public void ValidArguments_AreSetAndOthersModesFlagsIgnored()
+        public void ValidArguments_AreSetAndOtherModesFlagsIgnored()
         {
             var arguments = new Program.Arguments();
 

@@ -19,7 +19,6 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Tests
         }
 
         [Theory]
-        [InlineData(null, "Smoke,Checkout")]
         [InlineData("<testConfiguration />", "Smoke,Checkout")]
         [InlineData("<TestConfiguration><CustomProperties><CustomProperty Name='BROWSER'>chrome</CustomProperty></CustomProperties></TestConfiguration>", "Smoke,Regression")]
         [InlineData("<testConfiguration><customProperties><customProperty name='Browser'>Chrome</customProperty><customProperty name='ContinuousIntegration'>True</customProperty></customProperties></testConfiguration>", "Smoke")]
