@@ -42,6 +42,20 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Tests
         }
 
         [Fact]
+        public void ExecutionOfAnotherClient_ThenNoExecutionRunning_WritesNoResult()
+        {
+            var other = Guid.NewGuid();
+            service.Answers.Enqueue(Result(other, new byte[] { 1 }, true, PassedResult));
+            service.Answers.Enqueue(new NoExecutionRunning());
+
+            dispatcher.Execute();
+
+            Assert.Equal(new[] { other }, service.Stopped);
+            Assert.Empty(resultHandler.Results);
+            Assert.Null(dispatcher.ResultDocument);
+        }
+
+        [Fact]
         public void SameAsPreviousInfo_KeepsPollingWithTheLastHash()
         {
             service.Answers.Enqueue(Result(service.Id, new byte[] { 1 }, false, null));

@@ -170,7 +170,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
                     previousHash = null;
                     break;
                 case CIExecutionResult newCiExecutionResult:
-                    ciExecutionResult = newCiExecutionResult;
+                    ciExecutionResult = id.Equals(newCiExecutionResult.Id) ? newCiExecutionResult : ciExecutionResult;
                     var keepPolling = ContinuePolling(finishedEntries, id, newCiExecutionResult, ref previousHash);
                     if (!keepPolling)
                     {
