@@ -5,7 +5,6 @@ using TOSCAContinuousIntegration.TOSCACIClient.Properties;
 using TOSCAContinuousIntegration.TOSCACIClient.Utils;
 using TOSCAContinuousIntegration.TOSCACIExecution;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Contracts;
-using TOSCAContinuousIntegration.TOSCACISharedLib.Improved;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Logging;
 
 namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
