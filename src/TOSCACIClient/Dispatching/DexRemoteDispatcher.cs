@@ -224,7 +224,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
 
         private void PollDexServer(HashSet<string> finishedEntries)
         {
-            var polling = false;
+            var executionFinished = false;
             var startTime = DateTime.Now;
             var type = MethodBase.GetCurrentMethod().DeclaringType;
             var interval = Settings.Default.PollingInterval;
@@ -232,7 +232,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
                 $"Starting to poll Dex server for results. Timeout: {Settings.Default.CiClientTimeout}. Interval: {interval}");
             PollCiTestEventsResultsResponse pollCiTestEventsResultsResponse = null;
             var firstEventsReceived = false;
-            while (!polling)
+            while (!executionFinished)
             {
                 Thread.Sleep(interval);
                 pollCiTestEventsResultsResponse = DistributedExecutionClient.PollCiTestEventsResults(
@@ -241,8 +241,8 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
                         CiClientId = CiClientId
                     });
 
-                polling = IsResultAvailable(pollCiTestEventsResultsResponse);
-                var finishedText = polling ? string.Empty : "not yet ";
+                executionFinished = IsResultAvailable(pollCiTestEventsResultsResponse);
+                var finishedText = executionFinished ? string.Empty : "not yet ";
                 Logger.Info(type, "Polled Dex Server. Execution is " + finishedText + "finished.");
                 if (!firstEventsReceived &&
                     pollCiTestEventsResultsResponse.DistributionEvents.Any())
@@ -255,7 +255,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
                     HandleResult(pollCiTestEventsResultsResponse, finishedEntries);
                 }
 
-                if (!polling && TimeoutElapsed(startTime))
+                if (!executionFinished && TimeoutElapsed(startTime))
                 {
                     Logger.Info(type, "Timeout exceeded. Cancelling Test Event");
                     DistributedExecutionClient.CancelCiTestEvents(

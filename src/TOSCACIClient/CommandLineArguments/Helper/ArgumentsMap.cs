@@ -54,9 +54,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.CommandLineArguments.Helper
         /// <returns>Null if no property list could be retrieved, otherwise a ArgumentsMap with data.</returns>
         public static ArgumentsMap Create(object target)
         {
-            IList<InvocationObjectAttributeResult<System.Reflection.PropertyInfo, AbstractArgumentAttribute>> list = null;
-
-            list = ReflectionHelper.RetrievePropertyList<AbstractArgumentAttribute>(target);
+            var list = ReflectionHelper.RetrievePropertyList<AbstractArgumentAttribute>(target);
 
             if (list == null)
             {
