@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Xml;
 using TOSCAContinuousIntegration.TOSCACIClient.Dispatching;
 using TOSCAContinuousIntegration.TOSCACIClient.Properties;
+using TOSCAContinuousIntegration.TOSCACIClient.ServiceReference1;
 using TOSCAContinuousIntegration.TOSCACIClient.Tests.Helpers;
 using TOSCAContinuousIntegration.TOSCACIExecution;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Utils;
@@ -80,6 +82,17 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Tests
             Assert.Empty(service.Answers);
             Assert.Empty(service.Stopped);
             Assert.Null(dispatcher.ResultDocument);
+        }
+
+        [Fact]
+        public void Dispose_ClosesTheServiceClient()
+        {
+            var client = new RemoteExecutionServiceClient(new BasicHttpBinding(), new EndpointAddress("http://localhost:8090/RemoteExecutionService"));
+            dispatcher.Connect(client);
+
+            dispatcher.Dispose();
+
+            Assert.Equal(CommunicationState.Closed, client.State);
         }
 
         public void Dispose()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Reflection;
 using System.Security;
+using System.ServiceModel;
 using TOSCAContinuousIntegration.TOSCACIClient.Properties;
 using TOSCAContinuousIntegration.TOSCACIClient.Utils;
 using TOSCAContinuousIntegration.TOSCACISharedLib.Logging;
@@ -46,9 +47,24 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
 
         public abstract void CheckIfResultTypeIsSupported();
 
+        /// <summary>
+        /// The service client the dispatcher connected with, closed at Dispose; null when it has none.
+        /// </summary>
+        protected virtual ICommunicationObject ServiceClient => null;
+
         public void Dispose()
         {
-
+            var serviceClient = ServiceClient;
+            if (serviceClient == null) return;
+            try
+            {
+                if (serviceClient.State == CommunicationState.Faulted) serviceClient.Abort();
+                else serviceClient.Close();
+            }
+            catch (Exception e) when (e is CommunicationException || e is TimeoutException)
+            {
+                serviceClient.Abort();
+            }
         }
 
         public string ResultSaveLocation { get; set; }

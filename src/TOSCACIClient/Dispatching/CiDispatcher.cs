@@ -22,6 +22,8 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
     {
         protected IRemoteExecutionServiceClient Client { get; set; }
 
+        protected override ICommunicationObject ServiceClient => Client as ICommunicationObject;
+
         internal CiDispatcher(Program.DistributedArguments options, IXmlResultHandler xmlResultHandler) : base(options, xmlResultHandler)
         {
             Init();

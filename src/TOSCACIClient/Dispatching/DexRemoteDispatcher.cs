@@ -50,6 +50,7 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Dispatching
         
         private Guid CiClientId { get; set; }
         private IManagerServiceClient DistributedExecutionClient { get; set; }
+        protected override ICommunicationObject ServiceClient => DistributedExecutionClient as ICommunicationObject;
         private List<TestEventData> TestEvents { get; set; }
 
         public override void Connect()
