@@ -85,6 +85,16 @@ namespace TOSCAContinuousIntegration.TOSCACIClient.Tests
         }
 
         [Fact]
+        public void Result_KeepsCharactersOutsideTheBasicPlane_AndDropsInvalidOnes()
+        {
+            service.Answers.Enqueue(Result(service.Id, new byte[] { 1 }, true, "<testResult><log>Cart \U0001F6D2\u0001</log></testResult>"));
+
+            dispatcher.Execute();
+
+            Assert.Equal("Cart \U0001F6D2", dispatcher.ResultDocument.SelectSingleNode("testResult/log").InnerText);
+        }
+
+        [Fact]
         public void Dispose_ClosesTheServiceClient()
         {
             var client = new RemoteExecutionServiceClient(new BasicHttpBinding(), new EndpointAddress("http://localhost:8090/RemoteExecutionService"));

@@ -24,7 +24,9 @@ namespace TOSCAContinuousIntegration.TOSCACISharedLib.Extensions
         /// </summary>
         public static string CleanInvalidXmlCharacters(this string value)
         {
-            return value == null ? null : new string(value.Where(XmlConvert.IsXmlChar).ToArray());
+            return value == null ? null : new string(value.Where((character, index) => XmlConvert.IsXmlChar(character)
+                || index + 1 < value.Length && XmlConvert.IsXmlSurrogatePair(value[index + 1], character)
+                || index > 0 && XmlConvert.IsXmlSurrogatePair(character, value[index - 1])).ToArray());
         }
 
         private static XmlNode CopyLowerCased(XmlNode node, XmlDocument target)
